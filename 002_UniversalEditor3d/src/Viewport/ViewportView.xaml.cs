@@ -25,10 +25,13 @@ namespace UniversalEditor._3d.Viewport
 		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
 			ViewportViewModel vm = e.NewValue as ViewportViewModel;
-			if (vm == null || vm.Model == null || vm.Model.Bounds.IsEmpty)
+			if (vm == null || vm.Model == null)
 				return;
 
 			Rect3D bounds = vm.Model.Bounds;
+			if (bounds.IsEmpty)
+				return;
+
 			Point3D center = new Point3D(bounds.X + bounds.SizeX / 2, bounds.Y + bounds.SizeY / 2, bounds.Z + bounds.SizeZ / 2);
 			double radius = new Vector3D(bounds.SizeX, bounds.SizeY, bounds.SizeZ).Length / 2;
 			camera.Position = center + new Vector3D(radius, radius, radius * 4);
