@@ -149,10 +149,22 @@ namespace UniversalEditor
                 StairsModuleAndEdit.StairsEdit.Common.HideWarningKit hideWarningKit5 = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("要移动图元，必须将该图元解除锁定。");
                 commandData.Application.Application.FailuresProcessing += hideWarningKit5.OnFailuresProcessing;
 
-                StairsModuleAndEdit.StairsModel.Manage.StairsManager manager = new StairsModuleAndEdit.StairsModel.Manage.StairsManager(commandData);
-                if (!manager.EditStairs(group))
+                try
                 {
-                    HYMessageBox.Show("编辑失败，分组不符合要求");
+                    StairsModuleAndEdit.StairsModel.Manage.StairsManager manager = new StairsModuleAndEdit.StairsModel.Manage.StairsManager(commandData);
+                    if (!manager.EditStairs(group))
+                    {
+                        HYMessageBox.Show("编辑失败，分组不符合要求");
+                    }
+                }
+                finally
+                {
+                    commandData.Application.Application.FailuresProcessing -= hide.OnFailuresProcessing;
+                    commandData.Application.Application.FailuresProcessing -= hideWarningKit.OnFailuresProcessing;
+                    commandData.Application.Application.FailuresProcessing -= hideWarningKit2.OnFailuresProcessing;
+                    commandData.Application.Application.FailuresProcessing -= hideWarningKit3.OnFailuresProcessing;
+                    commandData.Application.Application.FailuresProcessing -= hideWarningKit4.OnFailuresProcessing;
+                    commandData.Application.Application.FailuresProcessing -= hideWarningKit5.OnFailuresProcessing;
                 }
             }
             catch (Exception)
@@ -176,10 +188,17 @@ namespace UniversalEditor
                 HYArchMethodLibrary.Utils.HideWarningAndErroringKit hide = new HYArchMethodLibrary.Utils.HideWarningAndErroringKit(new List<string>() { "已对图元进行修改， 但不满足当前参数设置。 需要进行均匀调整。 应用“最佳拟合”对齐以完成此操作。" }, 0);
                 commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
 
-                CarRampCreateAndEdit.RampManager manager = new CarRampCreateAndEdit.RampManager(commandData);
-                if (!manager.Edit(lstFloors))
+                try
                 {
-                    HYMessageBox.Show("编辑失败，专用无障碍坡道不符合要求");
+                    CarRampCreateAndEdit.RampManager manager = new CarRampCreateAndEdit.RampManager(commandData);
+                    if (!manager.Edit(lstFloors))
+                    {
+                        HYMessageBox.Show("编辑失败，专用无障碍坡道不符合要求");
+                    }
+                }
+                finally
+                {
+                    commandData.Application.Application.FailuresProcessing -= hide.OnFailuresProcessing;
                 }
             }
             catch
@@ -202,10 +221,17 @@ namespace UniversalEditor
                 HYArchMethodLibrary.Utils.HideWarningAndErroringKit hide = new HYArchMethodLibrary.Utils.HideWarningAndErroringKit(new List<string>() { "已对图元进行修改， 但不满足当前参数设置。 需要进行均匀调整。 应用“最佳拟合”对齐以完成此操作。" }, 0);
                 commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
 
-                HYRamp.RampDataManager.BarrierFreeRampManager manager = new HYRamp.RampDataManager.BarrierFreeRampManager(commandData);
-                if (!manager.Edit(group))
+                try
                 {
-                    HYMessageBox.Show("编辑失败，分组不符合要求");
+                    HYRamp.RampDataManager.BarrierFreeRampManager manager = new HYRamp.RampDataManager.BarrierFreeRampManager(commandData);
+                    if (!manager.Edit(group))
+                    {
+                        HYMessageBox.Show("编辑失败，分组不符合要求");
+                    }
+                }
+                finally
+                {
+                    commandData.Application.Application.FailuresProcessing -= hide.OnFailuresProcessing;
                 }
             }
             catch
@@ -226,13 +252,20 @@ namespace UniversalEditor
             HYArchMethodLibrary.Utils.HideWarningAndErroringKit hide = new HYArchMethodLibrary.Utils.HideWarningAndErroringKit(new List<string>() { "墙中的“封闭实体”图元完全不含实体" }, HYArchMethodLibrary.Utils.HideWarningAndErroringKit.HideKitEnum.BesidesMove);
             commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
 
-            if (Parapet.Controller.CreateParapetController._hWndRevit == null)
+            try
             {
-                Parapet.Controller.CreateParapetController._hWndRevit = new HYCodeBase.WinForm.WindowHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
-            }
+                if (Parapet.Controller.CreateParapetController._hWndRevit == null)
+                {
+                    Parapet.Controller.CreateParapetController._hWndRevit = new HYCodeBase.WinForm.WindowHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                }
 
-            Parapet.Controller.CreateParapetController param = new Parapet.Controller.CreateParapetController(commandData);
-            param.EditParapets(lstWall);
+                Parapet.Controller.CreateParapetController param = new Parapet.Controller.CreateParapetController(commandData);
+                param.EditParapets(lstWall);
+            }
+            finally
+            {
+                commandData.Application.Application.FailuresProcessing -= hide.OnFailuresProcessing;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -258,22 +291,33 @@ namespace UniversalEditor
             StairsModuleAndEdit.StairsEdit.Common.HideWarningKit hide = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("请使用特殊形状竖井，不要使用结构形状竖井");
             commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
 
-            hide = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("无法在原位创建几何图形的一个或多个元素。");
-            commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
+            StairsModuleAndEdit.StairsEdit.Common.HideWarningKit hide2 = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("无法在原位创建几何图形的一个或多个元素。");
+            commandData.Application.Application.FailuresProcessing += hide2.OnFailuresProcessing;
 
-            hide = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("合法的“干净化”无法产生闭合或不相交的轮廓。为了解决问题，请使用有不同坐标的图元。");
-            commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
+            StairsModuleAndEdit.StairsEdit.Common.HideWarningKit hide3 = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("合法的“干净化”无法产生闭合或不相交的轮廓。为了解决问题，请使用有不同坐标的图元。");
+            commandData.Application.Application.FailuresProcessing += hide3.OnFailuresProcessing;
 
-            hide = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("所提供的尺寸标注已定义系统正在尝试驱动的值。系统将根据冗余情况，接受额外的尺寸标注或删除现有的尺寸标注。");
-            commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
+            StairsModuleAndEdit.StairsEdit.Common.HideWarningKit hide4 = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("所提供的尺寸标注已定义系统正在尝试驱动的值。系统将根据冗余情况，接受额外的尺寸标注或删除现有的尺寸标注。");
+            commandData.Application.Application.FailuresProcessing += hide4.OnFailuresProcessing;
 
-            hide = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("尝试向墙后面添加不受支持的内容");
-            commandData.Application.Application.FailuresProcessing += hide.OnFailuresProcessing;
+            StairsModuleAndEdit.StairsEdit.Common.HideWarningKit hide5 = new StairsModuleAndEdit.StairsEdit.Common.HideWarningKit("尝试向墙后面添加不受支持的内容");
+            commandData.Application.Application.FailuresProcessing += hide5.OnFailuresProcessing;
 
-            StairsModuleAndEdit.HYElevator.Manage.ElevatorManger manager = new StairsModuleAndEdit.HYElevator.Manage.ElevatorManger(commandData);
-            if (!manager.Edit(elevator))
+            try
             {
-                HYMessageBox.Show("编辑失败，所选的电梯不符合要求");
+                StairsModuleAndEdit.HYElevator.Manage.ElevatorManger manager = new StairsModuleAndEdit.HYElevator.Manage.ElevatorManger(commandData);
+                if (!manager.Edit(elevator))
+                {
+                    HYMessageBox.Show("编辑失败，所选的电梯不符合要求");
+                }
+            }
+            finally
+            {
+                commandData.Application.Application.FailuresProcessing -= hide.OnFailuresProcessing;
+                commandData.Application.Application.FailuresProcessing -= hide2.OnFailuresProcessing;
+                commandData.Application.Application.FailuresProcessing -= hide3.OnFailuresProcessing;
+                commandData.Application.Application.FailuresProcessing -= hide4.OnFailuresProcessing;
+                commandData.Application.Application.FailuresProcessing -= hide5.OnFailuresProcessing;
             }
         }
 
@@ -322,6 +366,10 @@ namespace UniversalEditor
             catch
             {
                 HYMessageBox.Show("编辑失败，所选的踏步不符合要求");
+            }
+            finally
+            {
+                commandData.Application.Application.FailuresProcessing -= hw.OnFailuresProcessing;
             }
         }
 

@@ -42,9 +42,16 @@ namespace Autodesk.Revit.ApplicationServices
     {
         public string VersionNumber { get; set; }
 
-#pragma warning disable CS0067 // Revit raises it; nothing here does
         public event EventHandler<FailuresProcessingEventArgs> FailuresProcessing;
-#pragma warning restore CS0067
+
+        // What Revit does when a transaction commits: hands its warnings to the handlers and keeps what they leave.
+        public List<string> ProcessFailures(params string[] warnings)
+        {
+            FailuresProcessingEventArgs e = new FailuresProcessingEventArgs();
+            e.Warnings.AddRange(warnings);
+            FailuresProcessing?.Invoke(this, e);
+            return e.Warnings;
+        }
     }
 }
 

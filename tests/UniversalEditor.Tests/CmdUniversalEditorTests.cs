@@ -58,6 +58,20 @@ namespace UniversalEditor.Tests
             Assert.Equal(expected, Run(elements));
         }
 
+        [Theory]
+        [InlineData("Group:Stairs", "要移动图元，必须将该图元解除锁定。")]
+        [InlineData("Floor:Ramp", "已对图元进行修改， 但不满足当前参数设置。 需要进行均匀调整。 应用“最佳拟合”对齐以完成此操作。")]
+        [InlineData("Group:RampTwoColor", "已对图元进行修改， 但不满足当前参数设置。 需要进行均匀调整。 应用“最佳拟合”对齐以完成此操作。")]
+        [InlineData("Wall:Parapet", "墙中的“封闭实体”图元完全不含实体")]
+        [InlineData("FamilyInstance:Elevator", "请使用特殊形状竖井，不要使用结构形状竖井")]
+        [InlineData("FamilyInstance:Aproll", "不符合最佳拟合的值已满足")]
+        public void HidesNoWarningOnceTheEditIsDone(string element, string warning)
+        {
+            ExternalCommandData data = Program.Build(new[] { element });
+            Run(data);
+            Assert.Equal(new[] { warning }, data.Application.Application.ProcessFailures(warning));
+        }
+
         [Fact]
         public void RefusesAGroupInsideAnotherGroup()
         {
