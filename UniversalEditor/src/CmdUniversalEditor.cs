@@ -11,17 +11,16 @@ namespace UniversalEditor
     //使用特性将命令注册
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
-    [Journaling(JournalingMode.NoCommandData)
-    ]
+    [Journaling(JournalingMode.NoCommandData)]
     public class CmdUniversalEditor : IExternalCommand
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            UIDocument uiDoc;
-            var m_Doc = (uiDoc = commandData.Application.ActiveUIDocument).Document;
+            UIDocument uiDoc = commandData.Application.ActiveUIDocument;
+            var m_Doc = uiDoc.Document;
             var extendInfo = string.Empty;
             Group _group = null;
-            List<Element> elements0 = new List<Element>();
+            List<Element> selectedElements = new List<Element>();
             var ids = uiDoc.Selection.GetElementIds();
             if (ids.Count <= 0)
             {
@@ -31,9 +30,7 @@ namespace UniversalEditor
 
             if (ids.Count == 1)
             {
-                var _element =
-                    m_Doc.GetElement(ids
-                        .First());
+                var _element = m_Doc.GetElement(ids.First());
                 if (_element != null && _element is Group)
                 {
                     _group = _element as Group;
@@ -55,8 +52,8 @@ namespace UniversalEditor
                 {
                     if (_element != null)
                     {
-                        ids.ForEach(o => elements0.Add(m_Doc.GetElement(o)));
-                        if (!CommonElementOrGroupEditor.ReadExtendInfoFromElement(ref elements0, out extendInfo))
+                        ids.ForEach(o => selectedElements.Add(m_Doc.GetElement(o)));
+                        if (!CommonElementOrGroupEditor.ReadExtendInfoFromElement(ref selectedElements, out extendInfo))
                         {
                             HYMessageBox.Show("无法获取正确的编辑信息");
                             uiDoc.RefreshActiveView();
@@ -67,8 +64,8 @@ namespace UniversalEditor
             }
             else if (ids.Count > 1)
             {
-                ids.ForEach(o => { elements0.Add(m_Doc.GetElement(o)); });
-                if (!CommonElementOrGroupEditor.ReadExtendInfoFromElement(ref elements0, out extendInfo))
+                ids.ForEach(o => { selectedElements.Add(m_Doc.GetElement(o)); });
+                if (!CommonElementOrGroupEditor.ReadExtendInfoFromElement(ref selectedElements, out extendInfo))
                 {
                     HYMessageBox.Show("无法获取正确的编辑信息");
                     uiDoc.RefreshActiveView();
@@ -91,9 +88,9 @@ namespace UniversalEditor
             }
             else if (extendInfo == "Ramp")
             {
-                var _slabList0 = new List<Floor>();
-                elements0.ForEach(o => _slabList0.Add(o as Floor));
-                CommonElementOrGroupEditor.EditCarRamp(commandData, _slabList0);
+                var floors = new List<Floor>();
+                selectedElements.ForEach(o => floors.Add(o as Floor));
+                CommonElementOrGroupEditor.EditCarRamp(commandData, floors);
             }
             else if (extendInfo == "RampTwoColor")
             {
@@ -102,12 +99,12 @@ namespace UniversalEditor
             else if (extendInfo == "Parapet")
             {
                 var walls = new List<Wall>();
-                elements0.ForEach(o => { walls.Add(o as Wall); });
+                selectedElements.ForEach(o => { walls.Add(o as Wall); });
                 CommonElementOrGroupEditor.EditParapet(commandData, walls);
             }
             else if (extendInfo == "Elevator")
             {
-                CommonElementOrGroupEditor.EditElevator(commandData, elements0.First() as FamilyInstance);
+                CommonElementOrGroupEditor.EditElevator(commandData, selectedElements.First() as FamilyInstance);
             }
             else if (extendInfo == "Balcony")
             {
@@ -115,20 +112,20 @@ namespace UniversalEditor
             }
             else if (extendInfo == "Aproll")
             {
-                CommonElementOrGroupEditor.EditAproll(commandData, elements0.First() as FamilyInstance);
+                CommonElementOrGroupEditor.EditAproll(commandData, selectedElements.First() as FamilyInstance);
             }
             else if (extendInfo == "Footstep")
             {
-                CommonElementOrGroupEditor.EditFootStep(commandData, elements0.First() as FamilyInstance);
+                CommonElementOrGroupEditor.EditFootStep(commandData, selectedElements.First() as FamilyInstance);
             }
             else if (extendInfo == "ELFFillings")
             {
-                CommonElementOrGroupEditor.EditMultilayerFilling(commandData, elements0.First());
+                CommonElementOrGroupEditor.EditMultilayerFilling(commandData, selectedElements.First());
             }
             else if (extendInfo == "PracticeDimension")
             {
                 // 尺寸练习编辑
-                CommonElementOrGroupEditor.EditPracticeDimension(commandData, elements0.First());
+                CommonElementOrGroupEditor.EditPracticeDimension(commandData, selectedElements.First());
             }
 
             uiDoc.RefreshActiveView();
