@@ -125,8 +125,8 @@ namespace UniversalEditor
                 }
                 #endregion
 
-                HYView.CmdViewType providerTyep = HYView.CmdViewType.Stairs;
-                if (HYView.SwitchView.SetUsableView(providerTyep, commandData) != Autodesk.Revit.UI.Result.Succeeded)
+                HYView.CmdViewType cmdType = HYView.CmdViewType.Stairs;
+                if (HYView.SwitchView.SetUsableView(cmdType, commandData) != Autodesk.Revit.UI.Result.Succeeded)
                 {
                     return;
                 }
@@ -259,8 +259,8 @@ namespace UniversalEditor
                     Parapet.Controller.CreateParapetController._hWndRevit = new HYCodeBase.WinForm.WindowHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 }
 
-                Parapet.Controller.CreateParapetController param = new Parapet.Controller.CreateParapetController(commandData);
-                param.EditParapets(lstWall);
+                Parapet.Controller.CreateParapetController controller = new Parapet.Controller.CreateParapetController(commandData);
+                controller.EditParapets(lstWall);
             }
             finally
             {
@@ -341,8 +341,8 @@ namespace UniversalEditor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void EditAproll(Autodesk.Revit.UI.ExternalCommandData commandData, FamilyInstance fiAproll)
         {
-            HYView.CmdViewType cmdtype = HYView.CmdViewType.Aproll;
-            if (HYView.SwitchView.SetUsableView(cmdtype, commandData) != Autodesk.Revit.UI.Result.Succeeded)
+            HYView.CmdViewType cmdType = HYView.CmdViewType.Aproll;
+            if (HYView.SwitchView.SetUsableView(cmdType, commandData) != Autodesk.Revit.UI.Result.Succeeded)
             {
                 return;
             }
@@ -383,8 +383,8 @@ namespace UniversalEditor
                     throw new ArgumentNullException(nameof(commandData));
                 }
 
-                HYView.CmdViewType cmdtype = HYView.CmdViewType.Ramp;
-                if (HYView.SwitchView.SetUsableView(cmdtype, commandData) != Autodesk.Revit.UI.Result.Succeeded)
+                HYView.CmdViewType cmdType = HYView.CmdViewType.Ramp;
+                if (HYView.SwitchView.SetUsableView(cmdType, commandData) != Autodesk.Revit.UI.Result.Succeeded)
                 {
                     return;
                 }
