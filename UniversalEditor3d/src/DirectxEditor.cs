@@ -9,14 +9,14 @@ namespace UniversalEditor._3d
 {
 	public class DirectxEditor : EditorBase
 	{
-		private readonly System.Lazy<ViewportView> _media;
+		private readonly Lazy<ViewportView> _view;
 
 		public DirectxEditor(IEditorOwner owner, FileWrapper file)
 			: base(owner, file)
 		{
 			// Nothing is read until EditorControl is first used; the factory then runs once, and
 			// any load exception is cached and rethrown afterwards.
-			_media = new System.Lazy<ViewportView>(new Func<ViewportView>(CreateViewportView));
+			_view = new Lazy<ViewportView>(CreateViewportView);
 		}
 
 		private ViewportView CreateViewportView()
@@ -35,7 +35,7 @@ namespace UniversalEditor._3d
 		{
 			get
 			{
-				return _media.Value;
+				return _view.Value;
 			}
 		}
 	}

@@ -7,12 +7,12 @@ namespace UniversalEditor.Archive
 {
 	public class ArchiveEditor : EditorBase
 	{
-		private readonly System.Lazy<ArchiveView> _view;
+		private readonly Lazy<ArchiveView> _view;
 
 		public ArchiveEditor(IEditorOwner owner, FileWrapper file)
 			: base(owner, file)
 		{
-			_view = new System.Lazy<ArchiveView>(new Func<ArchiveView>(CreateArchiveView));
+			_view = new Lazy<ArchiveView>(CreateArchiveView);
 		}
 
 		private ArchiveView CreateArchiveView()

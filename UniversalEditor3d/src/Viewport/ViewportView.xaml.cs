@@ -1,4 +1,3 @@
-using HelixToolkit.Wpf;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Media3D;
